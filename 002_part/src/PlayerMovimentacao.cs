@@ -132,8 +132,8 @@ public class PlayerMovimentacao : MonoBehaviour
 		// value.
 		destinationDistance = Vector3.Distance (destinationPosition, myTransform.position);
 		
-		// Only the Left button sets a destination; releasing it stops the player at once.
-		if (Input.GetMouseButton (0) && Left.HitTest (Input.mousePosition)) {
+		// Either arrow button sets a destination; releasing it stops the player at once.
+		if (Input.GetMouseButton (0) && (Left.HitTest (Input.mousePosition) || Right.HitTest (Input.mousePosition))) {
 			if (playerPlane.Raycast (ray, out hitdist)) {
 				destinationPosition = ray.GetPoint (hitdist);
 				target = ray.GetPoint (hitdist);
@@ -209,9 +209,9 @@ public class PlayerMovimentacao : MonoBehaviour
 		if (Input.GetMouseButtonDown (0) && Canhao.HitTest (Input.mousePosition) && CanhaoQuant > 0)
 			CanhaoIns ();
 
-		// Only an exact 0 triggers death, and it runs again every frame until the object is
-		// destroyed.
-		if (vida == 0) 
+		// No lives left, even below 0 after hits in one frame, triggers death, and it runs again
+		// every frame until the object is destroyed.
+		if (vida <= 0) 
 		Morte();
 	}
 	
