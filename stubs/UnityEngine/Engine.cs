@@ -45,16 +45,19 @@ namespace UnityEngine
 			events?.Invoke ();
 			foreach (MonoBehaviour b in Behaviours ())
 				Call (b, "Update", null);
-			foreach (var w in waiting.FindAll (w => w.at <= Time.time + 0.001f)) {
+			foreach (var w in waiting.FindAll (w => Due (w.at))) {
 				waiting.Remove (w);
 				if (scene.Contains (w.owner.gameObject))
 					Resume (w.owner, w.routine);
 			}
-			scene.RemoveAll (g => g.destroyAt <= Time.time + 0.001f);
+			scene.RemoveAll (g => Due (g.destroyAt));
 			Input.mouseDown = false;
 			Input.keyUp = KeyCode.None;
 			Time.frameCount++;
 		}
+
+		// Times are sums of deltaTime in floats: a hair of slack keeps "after 1 s" at 1 s.
+		static bool Due (float at) => at <= Time.time + 0.001f;
 
 		static List<MonoBehaviour> Behaviours ()
 		{
