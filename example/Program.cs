@@ -38,7 +38,7 @@ public static class Program
 		body.AddComponent<Animation> ();
 		PlayerMovimentacao player = body.AddComponent<PlayerMovimentacao> ();
 		player.vida = 3;
-		player.moveSpeed = 50;
+		player.moveSpeed = 5;
 		player.ArmaCooldown = 1;
 		player.tirovelocidade = 1000;
 		player.tirovelocidade1 = 200;

@@ -63,6 +63,8 @@ public class GameTests
 	{
 		Dictionary<string, string> state = Run ("hold Right 40");
 		Assert.True (X (state) > 0);
+		// moveSpeed is 5 units a second; the first two frames only find the destination.
+		Assert.Equal ("3.70", state ["x"]);
 		Assert.Equal ("andarcomarma_Left", state ["anim"]);
 		string stopped = Run ("frames 2") ["x"];
 		state = Run ("frames 5");
@@ -169,6 +171,8 @@ public class GameTests
 	{
 		Assert.Equal (1, Count (Run ("frames 1", "kill CaixaDeItem", "frames 1"), "CaixaDeItem"));
 		Assert.Equal (3, Count (Run ("frames 100"), "CaixaDeItem"));
+		// Boxes all gone while a wave still runs start no second wave.
+		Assert.Equal (2, Count (Run ("kill CaixaDeItem", "frames 1", "kill CaixaDeItem", "frames 100"), "CaixaDeItem"));
 	}
 
 	[Theory]
@@ -178,6 +182,8 @@ public class GameTests
 	public void AWaveAndOneExtraEnemyComeOnceTheSeenGroupIsGone (string tag)
 	{
 		Assert.Equal (4, Count (Run ("frames 1", "kill " + tag, "frames 100"), tag));
+		// All gone while a wave still runs: only the extra one, no second wave.
+		Assert.Equal (3, Count (Run ("kill " + tag, "frames 1", "kill " + tag, "frames 100"), tag));
 	}
 
 	[Fact]

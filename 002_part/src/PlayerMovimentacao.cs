@@ -121,10 +121,10 @@ public class PlayerMovimentacao : MonoBehaviour
 		var rotation = Quaternion.LookRotation (target - transform.position);
 
 
-		// Velocity comes from the destination vector itself, not the direction to it, and Y and Z
-		// are zeroed so the player only slides on X.
+		// Velocity points from the player to the destination at moveSpeed units a second, and Y
+		// and Z are zeroed so the player only slides on X.
 		if (destinationDistance > 0.5f) {
-			rigidbody.velocity = destinationPosition * moveSpeed * Time.deltaTime;
+			rigidbody.velocity = (destinationPosition - myTransform.position).normalized * moveSpeed;
 			rigidbody.velocity = new Vector3 (rigidbody.velocity.x, 0, rigidbody.velocity.z);
 			rigidbody.velocity = new Vector3 (rigidbody.velocity.x, rigidbody.velocity.y, 0);
 		}

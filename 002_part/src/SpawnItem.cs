@@ -19,6 +19,7 @@ public class SpawnItem : MonoBehaviour
 	public int aai = 0;
 	public bool Spawnbool = false;
 	public bool Spawnbool2 = false;
+	public bool Spawnando = false;
 
 
 public virtual void  Start ()
@@ -48,7 +49,7 @@ public virtual void  Update ()
 		}
 		
 		
-		if (Spawnbool == true & i == 0) {
+		if (Spawnbool == true & i == 0 & Spawnando == false) {
 			StartCoroutine (Spawn ());
 			Spawnbool = false;
 			Debug.Log ("IIIIIIIIIINNNNNNNNNNNNNNVVVVVVk");
@@ -66,6 +67,7 @@ public virtual IEnumerator  Spawn ()
 	// The loop spawns amountEnemies objects, waiting a random time between yieldTimeMin and
 	// yieldTimeMax after each one.
 	Spawnbool = false;
+	Spawnando = true;
 	
 	
 	
@@ -80,6 +82,7 @@ public virtual IEnumerator  Spawn ()
 		yield return	new WaitForSeconds(Random.Range(yieldTimeMin, yieldTimeMax));
 
 				}
+	Spawnando = false;
 		}
 
 	public virtual void Main ()

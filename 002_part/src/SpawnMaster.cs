@@ -19,6 +19,7 @@ public class SpawnMaster : MonoBehaviour
 	public int aai=0;
 	public bool Spawnbool = false;
 	public bool Spawnbool2 = false;
+	public bool Spawnando = false;
 	
 	
 	
@@ -50,7 +51,7 @@ public class SpawnMaster : MonoBehaviour
 				}
 				
 				
-				if (Spawnbool == true & i == 0) {
+				if (Spawnbool == true & i == 0 & Spawnando == false) {
 						StartCoroutine (Spawn ());
 						Spawnbool = false;
 						Debug.Log ("IIIIIIIIIINNNNNNNNNNNNNNVVVVVVk");
@@ -82,6 +83,7 @@ public class SpawnMaster : MonoBehaviour
 	public virtual IEnumerator  Spawn ()
 	{
 			Spawnbool = false;
+			Spawnando = true;
 
 
 
@@ -97,6 +99,7 @@ public class SpawnMaster : MonoBehaviour
 					yield return	new WaitForSeconds(Random.Range(yieldTimeMin, yieldTimeMax));
 					
 			}
+			Spawnando = false;
 		}
 		
 		public virtual void  Spawn2 ()
@@ -105,8 +108,8 @@ public class SpawnMaster : MonoBehaviour
 		Spawnbool =false;
 		
 		
-		// ac2 is the last index seen, one less than the count, or stale when nothing was found.
-		if (ac2 < amountEnemies) {
+		// The extra one comes only while fewer than amountEnemies are live.
+		if (enemies.Length < amountEnemies) {
 			var prefab = enemyPrefabs [Random.Range(0, enemyPrefabs.Length)];
 
 			var spawnPoint = spawnPoints [Random.Range(0, spawnPoints.Length)];

@@ -19,6 +19,7 @@ public class SpawnMaster2 : MonoBehaviour
 	public int aai=0;
 	public bool Spawnbool = false;
 	public bool Spawnbool2 = false;
+	public bool Spawnando = false;
 	
 	
 	
@@ -55,7 +56,7 @@ public class SpawnMaster2 : MonoBehaviour
 		}
 		
 		
-		if (Spawnbool == true & i == 0) {
+		if (Spawnbool == true & i == 0 & Spawnando == false) {
 			StartCoroutine (Spawn ());
 			Spawnbool = false;
 			Debug.Log ("IIIIIIIIIINNNNNNNNNNNNNNVVVVVVk");
@@ -86,6 +87,7 @@ public class SpawnMaster2 : MonoBehaviour
 	public virtual IEnumerator  Spawn ()
 	{
 			Spawnbool = false;
+			Spawnando = true;
 
 
 
@@ -101,6 +103,7 @@ public class SpawnMaster2 : MonoBehaviour
 					yield return	new WaitForSeconds(Random.Range(yieldTimeMin, yieldTimeMax));
 					
 			}
+			Spawnando = false;
 		}
 		
 		public virtual void  Spawn2 ()
@@ -108,7 +111,7 @@ public class SpawnMaster2 : MonoBehaviour
 		// Clears the wave flag, so a wave that is armed can be cancelled.
 		Spawnbool =false;
 		
-		if (ac2 < amountEnemies) {
+		if (enemies.Length < amountEnemies) {
 			var prefab =enemyPrefabs [Random.Range(0, enemyPrefabs.Length)];
 
 			var spawnPoint = spawnPoints [Random.Range(0, spawnPoints.Length)];

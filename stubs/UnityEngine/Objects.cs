@@ -186,12 +186,12 @@ namespace UnityEngine
 	}
 
 	// A fixed top-down camera: the screen is 800 x 600 pixels, its centre is the world's origin and
-	// 40 pixels make one unit on X (screen x) and Z (screen y).
+	// 32 pixels make one unit on X (screen x) and Z (screen y), so X -12.5..12.5 is on screen.
 	public class Camera : Component
 	{
 		public static Camera main { get; } = new Camera ();
 
-		public Ray ScreenPointToRay (Vector3 position) => new Ray (new Vector3 ((position.x - 400) / 40, 20, (position.y - 300) / 40), new Vector3 (0, -1, 0));
+		public Ray ScreenPointToRay (Vector3 position) => new Ray (new Vector3 ((position.x - 400) / 32, 20, (position.y - 300) / 32), new Vector3 (0, -1, 0));
 	}
 
 	public class Collision
