@@ -22,7 +22,12 @@ namespace UnityEngine
 		public static Vector3 operator * (Vector3 a, float d) => new Vector3 (a.x * d, a.y * d, a.z * d);
 		public static float Dot (Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static float Distance (Vector3 a, Vector3 b) => (float)Math.Sqrt (Dot (a - b, a - b));
-		public Vector3 normalized => Distance (this, zero) > 0.00001f ? this * (1 / Distance (this, zero)) : zero;
+		public Vector3 normalized {
+			get {
+				float length = Distance (this, zero);
+				return length > 0.00001f ? this * (1 / length) : zero;
+			}
+		}
 	}
 
 	// Held as Euler angles in degrees, which is all that LookRotation, Rotate and forward need.
