@@ -91,7 +91,7 @@ public class PlayerMovimentacao : MonoBehaviour
 		// Counts the cooldown down to exactly 0; firing is only allowed when it equals 0, so the
 		// clamp below is required.
 		if (ArmaReload > 0)
-			ArmaReload -= Time.deltaTime;;
+			ArmaReload -= Time.deltaTime;
 		
 		if (ArmaReload < 0)
 			ArmaReload = 0;
@@ -115,10 +115,7 @@ public class PlayerMovimentacao : MonoBehaviour
 		Plane playerPlane = new Plane (Vector3.up, myTransform.position);
 
 		float hitdist = 0.0f;
-		RaycastHit Hit = new RaycastHit ();
 		Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
-		Vector3 target = ray.GetPoint (hitdist);
-		var rotation = Quaternion.LookRotation (target - transform.position);
 
 
 		// Velocity points from the player to the destination at moveSpeed units a second, and Y
@@ -136,7 +133,6 @@ public class PlayerMovimentacao : MonoBehaviour
 		if (Input.GetMouseButton (0) && (Left.HitTest (Input.mousePosition) || Right.HitTest (Input.mousePosition))) {
 			if (playerPlane.Raycast (ray, out hitdist)) {
 				destinationPosition = ray.GetPoint (hitdist);
-				target = ray.GetPoint (hitdist);
 			}
 		} else {
 			rigidbody.velocity = Vector3.zero;

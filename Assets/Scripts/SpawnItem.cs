@@ -77,7 +77,7 @@ public virtual IEnumerator  Spawn ()
 		
 		var spawnPoint = spawnPoints [Random.Range(0, spawnPoints.Length)];
 		
-		var clone = Instantiate (prefab, spawnPoint.position, Mira.rotation);
+		Instantiate (prefab, spawnPoint.position, Mira.rotation);
 		
 		yield return	new WaitForSeconds(Random.Range(yieldTimeMin, yieldTimeMax));
 

@@ -94,7 +94,7 @@ public class SpawnMaster : MonoBehaviour
 					
 					var spawnPoint = spawnPoints [Random.Range(0, spawnPoints.Length)];
 					
-					var clone = Instantiate (prefab, spawnPoint.position, Mira.rotation);
+					Instantiate (prefab, spawnPoint.position, Mira.rotation);
 					
 					yield return	new WaitForSeconds(Random.Range(yieldTimeMin, yieldTimeMax));
 					

@@ -98,7 +98,7 @@ public class SpawnMaster1 : MonoBehaviour
 					
 					var spawnPoint = spawnPoints [Random.Range(0, spawnPoints.Length)];
 					
-					var clone = Instantiate (prefab, spawnPoint.position, Mira.rotation);
+					Instantiate (prefab, spawnPoint.position, Mira.rotation);
 					
 					yield return	new WaitForSeconds(Random.Range(yieldTimeMin, yieldTimeMax));
 					

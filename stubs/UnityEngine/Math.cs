@@ -30,15 +30,10 @@ namespace UnityEngine
 		}
 	}
 
-	// Held as Euler angles in degrees, which is all that LookRotation, Rotate and forward need.
+	// Held as Euler angles in degrees, which is all that Rotate and forward need.
 	public struct Quaternion
 	{
 		public float x, y, z;
-
-		public static Quaternion LookRotation (Vector3 v) => new Quaternion {
-			x = (float)(Math.Atan2 (-v.y, Math.Sqrt (v.x * v.x + v.z * v.z)) * 180 / Math.PI),
-			y = (float)(Math.Atan2 (v.x, v.z) * 180 / Math.PI)
-		};
 	}
 
 	public struct Ray
@@ -71,10 +66,6 @@ namespace UnityEngine
 			enter = along == 0 ? 0 : (-Vector3.Dot (ray.origin, normal) - distance) / along;
 			return enter > 0;
 		}
-	}
-
-	public struct RaycastHit
-	{
 	}
 
 	public struct Rect
