@@ -234,8 +234,8 @@ public class PlayerMovimentacao : MonoBehaviour
 		vida--;
 		
 		// The "Vida" display keeps its own count and is decremented separately from this one.
-		Vida a = (Vida)vidaobj.GetComponent (typeof(Vida));
-		a.vida = a.vida - 1;
+		Vida display = (Vida)vidaobj.GetComponent (typeof(Vida));
+		display.vida = display.vida - 1;
 
 		PlayerPrefs.SetInt("VIDA", vida);
 		PlayerPrefs.SetInt("QuantidadeDeVIDA", vida);
@@ -256,8 +256,8 @@ public class PlayerMovimentacao : MonoBehaviour
 		//DANO STATUS
 		morte = true;
 		
-		GameOver a = (GameOver)GameOverobj.GetComponent (typeof(GameOver));
-		a.show = true;
+		GameOver menu = (GameOver)GameOverobj.GetComponent (typeof(GameOver));
+		menu.show = true;
 		
 		// The one-second delay lets the death clip play before the object is removed.
 		Destroy (this.gameObject, 1);
