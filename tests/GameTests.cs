@@ -1,5 +1,5 @@
-// One test a job of shared/DESIGN.md, then the rules they rest on, through the scene that example/
-// builds and its commands.
+// One test for each thing the game does, then the rules they rest on, through the scene that
+// example/ builds and its commands.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
